@@ -1,0 +1,61 @@
+using UnityEngine.SceneManagement;
+using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
+using UnityEngine.UI;
+using UnityEngine;
+
+/// <summary>
+/// Drives the title screen; Play only loads the level while the HomeMenu object is active, so the
+/// Space binding does nothing on sub-menus.
+/// </summary>
+public class MainMenu : MonoBehaviour
+{
+    public GameObject azerty;
+    public GameObject     qwerty;
+    private GameManager     gameManager;
+
+    private PlayerInput playerInput;
+    private InputAction space;
+
+    void Awake()
+    {
+        gameManager = FindObjectOfType<GameManager>();
+        playerInput = GameManager.playerInput;
+
+        // Subscribed once here and never removed, so the handler stays attached to the shared
+        // action after this menu is gone.
+        space = playerInput.actions["Space"];
+        space.started += Play;
+    }
+
+    private void Update()
+    {
+        // Any scheme other than PC_AZERTY, including none yet, shows the QWERTY hint, so exactly
+        // one hint is visible.
+        azerty.SetActive(playerInput.currentControlScheme == "PC_AZERTY");
+        qwerty.SetActive(playerInput.currentControlScheme != "PC_AZERTY");
+    }
+
+    public void Play(InputAction.CallbackContext ctx)
+    {
+        if (GameObject.Find("HomeMenu").activeSelf)
+            GameManager.LoadScene("PuzzleFish");
+    }
+
+    public void Quit() 
+    {  
+        gameManager.Quit();
+    }
+
+    public void SetGamma(Slider slider) 
+    {
+
+    }
+
+    public void SetVolume(Slider slider) 
+    {  
+        gameManager.SetVolume(slider.value);
+    }
+
+
+}
