@@ -6,7 +6,7 @@ using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-var scheme = args.Length > 0 ? args[0] : "PC_QWERTY";
+var scheme = args.FirstOrDefault() ?? "PC_QWERTY";
 var bindings = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "bindings.txt")).Select(l => l.Split(' ')).ToArray();
 var mixer = new AudioMixer();
 GameObject homeMenu = null;

@@ -18,16 +18,10 @@ public class InputAction
     public struct CallbackContext { }
     static readonly Vector2[] directions = { new(0, 1), new(0, -1), new(-1, 0), new(1, 0) };
     public string[] keys;
-    public event Action<CallbackContext> started;
+    public Action<CallbackContext> started;
 
     public T ReadValue<T>() where T : struct =>
         (T)(object)keys.Select((key, i) => Keyboard.held.Contains(key) ? directions[i] : default).Aggregate((a, b) => a + b);
-
-    internal void Update()
-    {
-        if (keys.Any(Keyboard.pressed.Contains))
-            started?.Invoke(default);
-    }
 }
 
 public class PlayerInput : MonoBehaviour
@@ -38,6 +32,7 @@ public class PlayerInput : MonoBehaviour
     void Update()
     {
         foreach (var action in actions.Values)
-            action.Update();
+            if (action.keys.Any(Keyboard.pressed.Contains))
+                action.started?.Invoke(default);
     }
 }

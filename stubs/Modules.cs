@@ -31,10 +31,8 @@ namespace UnityEngine.SceneManagement
             if (pending == null)
                 return;
             foreach (var o in GameObject.all.Where(o => !o.kept).ToArray())
-            {
                 o.Send("OnDestroy");
-                GameObject.all.Remove(o);
-            }
+            GameObject.all.RemoveAll(o => !o.kept);
             int built = GameObject.all.Count;
             scenes[pending]();
             pending = null;

@@ -63,7 +63,7 @@ public class GameObject : Object
     {
         foreach (var component in components.ToArray())
             if (component.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is { } method)
-                Engine.Call(() => method.Invoke(component, args));
+                Engine.Call(() => method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null));
     }
 }
 
@@ -100,11 +100,7 @@ public class MonoBehaviour : Component
     }
 }
 
-public class WaitForSeconds
-{
-    public readonly float seconds;
-    public WaitForSeconds(float seconds) => this.seconds = seconds;
-}
+public record WaitForSeconds(float seconds);
 
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public class RequireComponent : Attribute
@@ -197,21 +193,16 @@ public struct Vector2
         MathF.Atan2(from.x * to.y - from.y * to.x, from.x * to.x + from.y * to.y) * 180f / MathF.PI;
 }
 
-public struct Vector4
+public record struct Vector4(float x, float y)
 {
-    public Vector2 xy;
-    public Vector4(float x, float y) => xy = new(x, y);
-    public override string ToString() => xy.ToString();
+    public override string ToString() => $"{x:0.##},{y:0.##}";
 }
 
 public struct Quaternion { public static Quaternion identity => default; }
 
-// Holds only the alpha, the one channel that the scripts change.
-public struct Color
+public record struct Color(float r, float g, float b, float a)
 {
-    public float a;
-    public Color(float r, float g, float b, float a) => this.a = a;
-    public static Color operator +(Color x, Color y) => new(0, 0, 0, x.a + y.a);
+    public static Color operator +(Color x, Color y) => new(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
 }
 
 // The player loop, not a Unity API.
@@ -235,8 +226,7 @@ public static class Engine
         }
         catch (Exception e)
         {
-            var cause = (e as TargetInvocationException)?.InnerException ?? e;
-            Debug.LogError($"{cause.GetType().Name}: {cause.Message}");
+            Debug.LogError($"{e.GetType().Name}: {e.Message}");
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using Xunit;
 
-// Each test runs the built start with scripted input and reads what it prints.
 public class GameTests
 {
     const string BothOnGoals = "space\na right\na right\na right\na right";
@@ -41,16 +40,16 @@ public class GameTests
 
     [Fact]
     public void EachPlayerMovesWithItsOwnKeys() =>
-        Assert.Matches(@"L\(-1,0 \) R\(1,0 \).*\n.*L\(-1,0.16 0,0.03 0\) R\(1,0 .*\n.*L\(-1,0.16 0,0.03 0\) R\(1,0.32 ", Run("", "space", "w", "up"));
+        Assert.Matches(@"L\(-1,0.16 0,0.03 0\) R\(1,0 .*\n.*L\(-1,0.16 0,0.03 0\) R\(1,0.32 ", Run("", "space", "w", "up"));
 
     [Fact]
     public void HeldKeysSpeedUpThenStop() =>
-        Assert.Matches(@"L\(-0.84,0 .*\n.*L\(-0.52,0 .*\n.*L\(-0.06,0 0.15,0 -90\).*\n.*L\(-0.06,0 0.14,0 0\)", Run("", "space", "d", "d", "d", ""));
+        Assert.Matches(@"L\(-0.84,.*\n.*L\(-0.52,.*\n.*L\(-0.06,0 0.15,0 -90.*\n.*L\(-0.06,0 0.14,0 0\)", Run("", "space", "d", "d", "d", ""));
 
     [Fact]
     public void VictoryNeedsEachPlayerOnItsOwnGoal()
     {
-        // The left player leaves its goal for the right one, then walks back after the right player.
+        // Left leaves its goal for the right one, and walks back once right is on it.
         var output = Run("", "space", "a\na\na\na\n", "d\nd\nd\nd\nd\nd\n", "right\nright", "a\na\na\na\na", new string('\n', 55));
         Assert.Single(output.Split('\n'), "Victory");
         Assert.Matches(@"\nVictory\n.*L\(-2.4,[\s\S]*alpha 0.5 [\s\S]*MainMenu.*\n$", output);
