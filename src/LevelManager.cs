@@ -44,7 +44,7 @@ public class LevelManager : MonoBehaviour
 
     public void Pause(InputAction.CallbackContext ctx)
     {
-
+        gameManager.Pause();
     }
 
     private void OnDestroy()

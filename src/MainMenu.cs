@@ -49,7 +49,7 @@ public class MainMenu : MonoBehaviour
 
     public void SetGamma(Slider slider) 
     {
-
+        Shader.SetGlobalFloat("_Gamma", slider.value);
     }
 
     public void SetVolume(Slider slider) 

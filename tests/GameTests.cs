@@ -54,4 +54,12 @@ public class GameTests
         Assert.Single(output.Split('\n'), "Victory");
         Assert.Matches(@"\nVictory\n.*L\(-2.4,[\s\S]*alpha 0.5 [\s\S]*MainMenu.*\n$", output);
     }
+
+    [Fact]
+    public void EscapeHaltsTheLevelAndItsFadeUntilPressedAgain() =>
+        Assert.Matches(@"^.*time 1 [\s\S]*alpha 0.5 \| time 0 .*\n.*L\(-2.5,0 .*alpha 0.5 \| time 0 .*\n.*\n.*alpha 0.6 \| time 1 ",
+            Run("", "escape", BothOnGoals, new string('\n', 16), "escape", "a", "escape", ""));
+
+    [Fact]
+    public void GammaSliderSetsTheShaderGlobal() => Assert.Contains("gamma 1.8", Run("", "SetGamma 1.8"));
 }
