@@ -11,8 +11,7 @@ using UnityEngine.InputSystem.Utilities;
 public class GameManager : MonoBehaviour
 {
     /// <summary>
-    /// Single instance kept across scene loads; a later duplicate destroys its own GameManager
-    /// component.
+    /// Single instance kept across scene loads; a later duplicate destroys its own object.
     /// </summary>
     private static GameManager _inst;
     public static PlayerInput playerInput;
@@ -22,15 +21,15 @@ public class GameManager : MonoBehaviour
 
     private void Awake()
     {
-        playerInput = GetComponent<PlayerInput>();
         if (_inst == null)
         {
             _inst = this;
+            playerInput = GetComponent<PlayerInput>();
             DontDestroyOnLoad(gameObject);
         }
         else
         {
-            Destroy(this);
+            Destroy(gameObject);
         }
         
 

@@ -11,13 +11,14 @@ public class LevelManager : MonoBehaviour
     public HUD hud;
 
     private int spotWin = 0;
+    private bool won;
     public int Win
     {
         get { return spotWin; }
         set {
             spotWin = value;
-            // Only the exact value 2 triggers victory, and assigning 2 again triggers it again.
-            if (spotWin == 2)
+            // Only the exact value 2 triggers victory, and only the first time.
+            if (spotWin == 2 && !won)
             {
                 Victory();
             }
@@ -39,6 +40,7 @@ public class LevelManager : MonoBehaviour
     {
         Debug.Log("Victory");
         GameRunning = false;
+        won = true;
         hud.Victory();
     }
 

@@ -22,8 +22,7 @@ public class MainMenu : MonoBehaviour
         gameManager = FindObjectOfType<GameManager>();
         playerInput = GameManager.playerInput;
 
-        // Subscribed once here and never removed, so the handler stays attached to the shared
-        // action after this menu is gone.
+        // The action lives on the persistent manager, so OnDestroy removes the handler.
         space = playerInput.actions["Space"];
         space.started += Play;
     }
@@ -38,7 +37,7 @@ public class MainMenu : MonoBehaviour
 
     public void Play(InputAction.CallbackContext ctx)
     {
-        if (GameObject.Find("HomeMenu").activeSelf)
+        if (GameObject.Find("HomeMenu"))
             GameManager.LoadScene("PuzzleFish");
     }
 
@@ -55,6 +54,11 @@ public class MainMenu : MonoBehaviour
     public void SetVolume(Slider slider) 
     {  
         gameManager.SetVolume(slider.value);
+    }
+
+    private void OnDestroy()
+    {
+        space.started -= Play;
     }
 
 

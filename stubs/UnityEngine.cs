@@ -8,7 +8,7 @@ namespace UnityEngine;
 public class Object
 {
     public static implicit operator bool(Object exists) => exists != null;
-    public static void Destroy(Object obj) => ((Component)obj).gameObject.components.Remove((Component)obj);
+    public static void Destroy(Object obj) => GameObject.all.Remove((GameObject)obj);
     public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
     public static T FindObjectOfType<T>() where T : Object => Active<T>().FirstOrDefault();
 

@@ -15,13 +15,13 @@ public class GameTests
 
     [Fact]
     public void GameManagerAndVolumeOutliveTheLevel() =>
-        Assert.Matches(@"^GameManager MainMenu.*\n.*\nGameManager HUD[\s\S]*MainMenu.*MasterVol -30 .*\n$", Run("", "SetVolume 0.5", BothOnGoals, new string('\n', 55)));
+        Assert.Matches(@"^GameManager MainMenu.*\n.*\nGameManager HUD[\s\S]*\nGameManager MainMenu.*MasterVol -30 .*\n$", Run("", "SetVolume 0.5", BothOnGoals, new string('\n', 55)));
 
     [Fact]
     public void SpaceLoadsTheLevelOnlyFromTheHomeMenu()
     {
         Assert.Contains("HUD", Run("", "space"));
-        Assert.DoesNotContain("HUD", Run("", "HomeMenu off", "space"));
+        Assert.DoesNotMatch("HUD|Error", Run("", "HomeMenu off", "space"));
     }
 
     [Fact]
